@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace DataDriven
+{
+    public abstract class InputRequirement
+    {
+        public abstract bool IsSatisfiedBy(ProcessInput input);    
+    }
+}

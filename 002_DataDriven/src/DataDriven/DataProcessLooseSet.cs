@@ -1,0 +1,6 @@
+namespace DataDriven
+{
+    public class DataProcessLooseSet : DataProcessSet
+    {
+    }
+}

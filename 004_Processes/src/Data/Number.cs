@@ -1,0 +1,9 @@
+namespace DataDrivenConsoleApplication {
+    class Number {
+        public double X;
+
+        public override string ToString() {
+            return X.ToString();
+        }
+    }
+}

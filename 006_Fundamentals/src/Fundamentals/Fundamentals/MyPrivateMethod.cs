@@ -1,0 +1,10 @@
+namespace Fundamentals
+{   
+    public class MyPrivateMethod
+    {
+        private string GetState()
+        {
+            return "OK";
+        }
+    }
+}

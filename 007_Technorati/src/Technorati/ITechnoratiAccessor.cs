@@ -1,0 +1,9 @@
+using System.Xml;
+
+namespace MockSubSonic
+{
+	public interface ITechnoratiAccessor
+	{
+        XmlNodeList GetXmlNodeList(string technoratiUrl);
+	}
+}

@@ -196,15 +196,13 @@ namespace DataDriven
         private void PriorityEnqueue(DataContainer data)
         {
             var o = waitingData.Last;
+            while (o != null && data.SendParams.Priority < o.Value.SendParams.Priority)
+                o = o.Previous;
+
             if (o == null)
                 waitingData.AddFirst(data);
             else
-            {
-                while (o.Previous != null && data.SendParams.Priority < o.Value.SendParams.Priority)
-                    o = o.Previous;
-
                 waitingData.AddAfter(o, data);
-            }
 
             dataArrived = true;
         }

@@ -194,7 +194,7 @@ namespace MbUnit.Runner
             if (e is TargetInvocationException && e.InnerException != null)
                 e = e.InnerException;
             failed++;
-            Console.WriteLine("failed {0}: {1}: {2}", name, e.GetType().Name, e.Message);
+            Console.WriteLine("failed {0}: {1}: {2}", name, e.GetType().Name, e.GetBaseException().Message);
         }
     }
 }

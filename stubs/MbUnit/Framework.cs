@@ -64,8 +64,7 @@ namespace MbUnit.Framework
     [AttributeUsage(AttributeTargets.Class)]
     public class TypeFixtureAttribute : Attribute
     {
-        public TypeFixtureAttribute(Type testedType, string description) { TestedType = testedType; }
-        public Type TestedType { get; private set; }
+        public TypeFixtureAttribute(Type testedType, string description) { }
     }
 
     [AttributeUsage(AttributeTargets.Method)]

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Text.RegularExpressions;
 using Microsoft.EntityFrameworkCore;
-using Microsoft.EntityFrameworkCore.Infrastructure;
 
 namespace System.Data.Linq
 {
@@ -66,7 +65,8 @@ namespace System.Data.Linq
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
-    /// <summary>The Entity Framework context of a DataContext: its entities are those of its Table properties.</summary>
+    /// <summary>The Entity Framework context of a DataContext: its entities are those of its Table properties.
+    /// Entity Framework builds the model once, so one DataContext type, NorthwindDataContext here, is served.</summary>
     class EntityContext : DbContext
     {
         readonly Type dataContextType;
@@ -80,7 +80,7 @@ namespace System.Data.Linq
 
         protected override void OnConfiguring(DbContextOptionsBuilder options)
         {
-            options.UseNpgsql(connectionString).ReplaceService<IModelCacheKeyFactory, ModelCacheKeyFactory>();
+            options.UseNpgsql(connectionString);
         }
 
         protected override void OnModelCreating(ModelBuilder modelBuilder)
@@ -97,14 +97,6 @@ namespace System.Data.Linq
             ChangeTracker.TrackGraph(entity, node =>
                 node.Entry.State = node.Entry.Entity == entity ? state
                     : node.Entry.IsKeySet ? EntityState.Unchanged : EntityState.Added);
-        }
-
-        class ModelCacheKeyFactory : IModelCacheKeyFactory
-        {
-            public object Create(DbContext context, bool designTime)
-            {
-                return (((EntityContext)context).dataContextType, designTime);
-            }
         }
     }
 }

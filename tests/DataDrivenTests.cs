@@ -90,6 +90,17 @@ namespace Tests
         }
 
         [Fact]
+        public void Manager_FinishesWhenManyWorkersEndAtOnce()
+        {
+            var data = new object[2000];
+            for (var i = 0; i < data.Length; i++)
+                data[i] = i;
+
+            for (var round = 0; round < 5; round++)
+                Assert.Equal(data.Length, Run(new DataProcessManager { new DataProcessLooseSet { new DoubleProcess() } }, data).Count);
+        }
+
+        [Fact]
         public void Sequence_TakesForEachProcessOnlyTheOutputOfThePrevious()
         {
             var manager = new DataProcessManager { new DataProcessSequence { new LengthProcess(), new DoubleProcess() } };
@@ -132,12 +143,13 @@ namespace Tests
         }
 
         [Fact]
-        public void ThreadLimit_RefusesNegativeValuesAndAnActiveManager()
+        public void ThreadLimit_ReadsBackWhatWasSet_RefusesZeroAndAnActiveManager()
         {
             var manager = new DataProcessManager();
 
-            Assert.Throws<ArgumentOutOfRangeException>(() => manager.ThreadLimit = -1);
-            manager.ThreadLimit = 0;
+            Assert.Throws<ArgumentOutOfRangeException>(() => manager.ThreadLimit = 0);
+            manager.ThreadLimit = 1;
+            Assert.Equal(1, manager.ThreadLimit);
             manager.Activate();
             try
             {
@@ -202,6 +214,7 @@ namespace Tests
 
             inputSet.AddInput(Input(-2).DataContainer);
             Assert.True(requirements.IsSatisfiedBy(inputSet));
+            Assert.False(inputSet.WouldNeed(Input(3).DataContainer, requirements));
 
             requirements.AddOverAllRequirement(new PredicateRequirement(i => (int)i.Data > 0));
             Assert.False(requirements.IsSatisfiedBy(inputSet));

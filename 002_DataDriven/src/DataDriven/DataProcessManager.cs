@@ -20,10 +20,9 @@ namespace DataDriven
         private int? threadLimit = 2 * Environment.ProcessorCount + 1;
         public int? ThreadLimit
         {
-            get { return threadLimit;}
+            get { return threadLimit - 1;}
             set
             {
-                value++;
                 if (active)
                     throw new InvalidOperationException("Cannot set a thread limit while manager is active.");
                 if (value < 1 && value != null)
@@ -32,7 +31,7 @@ namespace DataDriven
                 if (value < threadCount && value != null)
                     throw new ArgumentOutOfRangeException("value",
                         "Cannot set a thread limit to less value than number of currently running threads. Consider setting a thread limit before activating the manager.");
-                threadLimit = value;
+                threadLimit = value + 1;
             }
         }
 
@@ -229,7 +228,7 @@ namespace DataDriven
 
         private void LoopProcesses()
         {
-            threadCount++;
+            Interlocked.Increment(ref threadCount);
 
             while (active)
             {
@@ -298,7 +297,7 @@ namespace DataDriven
                 Idle();
             }
 
-            threadCount--;
+            Interlocked.Decrement(ref threadCount);
         }
 
 
@@ -315,8 +314,8 @@ namespace DataDriven
             processContainer.NewData();
 
             var thread = new Thread(StartProcess) { Name = processContainer.Process.ToString() };
-            processContainer.ThreadCount++;
-            threadCount++;
+            Interlocked.Increment(ref processContainer.ThreadCount);
+            Interlocked.Increment(ref threadCount);
             processContainer.WasExecuted = true;
             anyExecuted = true;
             return new KeyValuePair<Thread, StartProcessParams>(thread, par);
@@ -352,8 +351,8 @@ namespace DataDriven
             }
             }
 
-            spp.Process.ThreadCount--;
-            threadCount--;
+            Interlocked.Decrement(ref spp.Process.ThreadCount);
+            Interlocked.Decrement(ref threadCount);
         }
 
         #endregion

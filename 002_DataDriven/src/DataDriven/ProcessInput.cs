@@ -77,12 +77,15 @@ namespace DataDriven
                 foreach (var requirement in neededReqs)
                 {
                     var n = 0;
-                    for (LinkedListNode<DataContainer> pi = rest.First; pi != null; pi = pi.Next)
+                    for (LinkedListNode<DataContainer> pi = rest.First, next; pi != null; pi = next)
+                    {
+                        next = pi.Next;
                         if (requirement.IsSatisfiedBy(new ProcessInput(pi.Value)))
                         {
                             rest.Remove(pi);
                             ++n;
                         }
+                    }
                     if (n < requirements.NumberOfRequiedData(requirement))
                         return true;
                 }

@@ -28,7 +28,7 @@ namespace DataDriven
                 if (value < 1 && value != null)
                     throw new ArgumentOutOfRangeException("value",
                         "DPM needs at least one thread to work. To deactivate DPM use the Deactivate method.");
-                if (value < threadCount && value != null)
+                if (value + 1 < threadCount && value != null)
                     throw new ArgumentOutOfRangeException("value",
                         "Cannot set a thread limit to less value than number of currently running threads. Consider setting a thread limit before activating the manager.");
                 threadLimit = value + 1;

@@ -23,10 +23,10 @@ namespace DataDrivenConsoleApplication {
         }
 
 
-        static InputPredicate isRange = obj => obj.Data is RangeSpecification;
+        static InputPredicate isRangeSpecification = obj => obj.Data is RangeSpecification;
 
         public ProcessInputRequirements GetRequirements() {
-            return new ProcessInputRequirements(isRange);
+            return new ProcessInputRequirements(isRangeSpecification);
         }
 
     }

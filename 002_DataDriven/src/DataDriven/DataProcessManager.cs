@@ -327,11 +327,11 @@ namespace DataDriven
             var process = spp.Process.Process;
             var input = spp.Input;
 
-            var out1 = process.Do(input);
+            var outputs = process.Do(input);
 
-            if (out1 != null)
+            if (outputs != null)
             {
-            foreach (var o in out1)
+            foreach (var o in outputs)
             {
                 DataContainer dc;
                 if (input.FindContainer(o) != null)

@@ -30,10 +30,7 @@ namespace DataDriven
         public void Add(DataProcessSet set)
         {
             AddActions(set);
-            var flats = set.FlattenProcesses();
-            var procss = flats ?? set.Processes;
-
-            foreach (var process in procss)
+            foreach (var process in set.FlattenProcesses() ?? set.Processes)
             {
                 foreach (var requirement in set.setInputRequirements)
                     process.InputRequirements.AddOverAllRequirement(requirement);

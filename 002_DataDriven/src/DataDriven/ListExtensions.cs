@@ -12,8 +12,7 @@ namespace DataDriven
 
         public static T Dequeue<T>(this LinkedList<T> list)
         {
-            int count = list.Count;
-            if(count == 0)
+            if(list.Count == 0)
                 throw new InvalidOperationException("List is empty.");
             T t = list.First.Value;
             list.RemoveFirst();

@@ -24,8 +24,7 @@ namespace MockSubSonic
 
         public static MatchCollection GetMatches(string post){
             var r = new Regex("<a href=\"http://technorati.com/tags/(.+?)\" rel=\"tag\">(.+?)</a>",RegexOptions.IgnoreCase);
-            var matchCollection = r.Matches(post);
-            return matchCollection;
+            return r.Matches(post);
         }
 
         public static List<string> GetTagList(MatchCollection collection){
@@ -40,8 +39,7 @@ namespace MockSubSonic
         public static string GetUrl(string technoratiTerm){
             string key = "YOUR_TECHNORATI_API_KEY";
             int limit = 10;
-            string technoratiUrl = string.Format("http://api.technorati.com/tag?key={0}&tag={1}&limit={2}", key, technoratiTerm, limit);
-            return technoratiUrl;
+            return string.Format("http://api.technorati.com/tag?key={0}&tag={1}&limit={2}", key, technoratiTerm, limit);
 
         }
 
@@ -108,8 +106,7 @@ namespace MockSubSonic
             var reader = new XmlTextReader(technoratiUrl);
             reader.DtdProcessing = DtdProcessing.Ignore;
             doc.Load(reader);
-            XmlNodeList xnl = doc.SelectNodes("/tapi/document/item");
-            return xnl;
+            return doc.SelectNodes("/tapi/document/item");
         }
     }
 }

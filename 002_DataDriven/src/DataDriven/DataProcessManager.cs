@@ -28,10 +28,11 @@ namespace DataDriven
                 if (value < 1 && value != null)
                     throw new ArgumentOutOfRangeException("value",
                         "DPM needs at least one thread to work. To deactivate DPM use the Deactivate method.");
-                if (value + 1 < threadCount && value != null)
+                value++;
+                if (value < threadCount && value != null)
                     throw new ArgumentOutOfRangeException("value",
                         "Cannot set a thread limit to less value than number of currently running threads. Consider setting a thread limit before activating the manager.");
-                threadLimit = value + 1;
+                threadLimit = value;
             }
         }
 

@@ -154,6 +154,7 @@ namespace Tests
             try
             {
                 Assert.Throws<InvalidOperationException>(() => manager.ThreadLimit = 4);
+                Assert.Throws<InvalidOperationException>(() => manager.Add(new DataProcessLooseSet { new DoubleProcess() }));
             }
             finally
             {

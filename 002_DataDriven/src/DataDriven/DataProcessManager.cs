@@ -108,10 +108,7 @@ namespace DataDriven
         public void Add(DataProcessSet processGroup)
         {
             foreach (var pp in processGroup)
-            {
-                var cont = GetContainer(pp);
-                processes.Add(cont);
-            }
+                Add(pp);
         }
 
         public void Add(AddProcessParams addParams)
@@ -189,7 +186,8 @@ namespace DataDriven
             }
             else
             {
-                PriorityEnqueue(data);
+                lock (waitingData)
+                    PriorityEnqueue(data);
             }
         }
 

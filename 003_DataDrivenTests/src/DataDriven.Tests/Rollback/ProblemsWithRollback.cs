@@ -34,7 +34,7 @@ namespace DataDriven.Tests.AlternativeRollback
             // Reseed both the tables that we are using to check
             // for count.  This way we have a reliable count.
             NorthwindDataContext context = new NorthwindDataContext();
-            string sql = new System.IO.StreamReader(@"AlternativeRollback/rollback.sql").ReadToEnd();
+            string sql = System.IO.File.ReadAllText(@"AlternativeRollback/rollback.sql");
             context.ExecuteCommand(sql);
         }
 
@@ -44,7 +44,7 @@ namespace DataDriven.Tests.AlternativeRollback
             // Reseed both the tables that we are using to check
             // for count.  This way we have a reliable count.
             NorthwindDataContext context = new NorthwindDataContext();
-            string sql = new System.IO.StreamReader(@"AlternativeRollback/rollback.sql").ReadToEnd();
+            string sql = System.IO.File.ReadAllText(@"AlternativeRollback/rollback.sql");
             context.ExecuteCommand(sql);
         }
 

@@ -54,6 +54,7 @@ namespace Tests
                 Assert.Equal("Two", blogs[1].Description);
                 Assert.Equal(new DateTime(2008, 5, 2), blogs[1].Created);
                 Assert.Equal("http://a/2", blogs[1].Url);
+                File.Open(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             }
             finally
             {

@@ -103,7 +103,7 @@ namespace MockSubSonic
     public class TechnoratiAccessor : ITechnoratiAccessor{
         public XmlNodeList GetXmlNodeList(string technoratiUrl){
             var doc = new XmlDocument();
-            var reader = new XmlTextReader(technoratiUrl);
+            using var reader = new XmlTextReader(technoratiUrl);
             reader.DtdProcessing = DtdProcessing.Ignore;
             doc.Load(reader);
             return doc.SelectNodes("/tapi/document/item");

@@ -179,16 +179,8 @@ namespace DataDriven
 
         private void SendData(DataContainer data)
         {
-            if (active)
-            {
-                lock (waitingData)
-                    PriorityEnqueue(data);
-            }
-            else
-            {
-                lock (waitingData)
-                    PriorityEnqueue(data);
-            }
+            lock (waitingData)
+                PriorityEnqueue(data);
         }
 
         private void PriorityEnqueue(DataContainer data)
